@@ -1,0 +1,13 @@
+namespace GoogleMobileAds.Api
+{
+    /// <summary>
+    /// Available native ad types.
+    /// </summary>
+    public enum NativeAdType
+    {
+        /// <summary>
+        /// A native custom template ad type.
+        /// </summary>
+        CustomTemplate
+    }
+}
