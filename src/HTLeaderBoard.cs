@@ -1,4 +1,5 @@
 using HT.Common.Unity;
+using MIROVIA.Common.Unity;
 using System;
 using System.Collections.Generic;
 using System.Linq;
