@@ -22,7 +22,7 @@ public class TestALTPopUp : MonoBehaviour
         }
         if (Input.GetKeyDown(KeyCode.L))
         {
-            ALTPopUpManager.Instance.createPopUp("Hello", "Hello from Ok", new UnityAction(onBtnYes));
+            ALTPopUpManager.Instance.createPopUp("Hello", "Hello from Ok", new UnityAction(onBtnOk));
         }
     }
 
