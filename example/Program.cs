@@ -13,6 +13,7 @@ using Object = UnityEngine.Object;
 public static class Program
 {
     const float FrameSeconds = 1f / 30;
+    const string Commands = "commands: click NAME, key K, type TEXT, send NAME MESSAGE, wait S; an empty line runs one frame";
 
     static Program()
     {
@@ -24,7 +25,7 @@ public static class Program
 
     public static void Main()
     {
-        Console.WriteLine("commands: click NAME, key K, type TEXT, send NAME MESSAGE, wait S; an empty line runs one frame");
+        Console.WriteLine(Commands);
         Console.WriteLine(Open(0));
         for (string line; (line = Console.ReadLine()) != null;)
         {
@@ -75,7 +76,7 @@ public static class Program
             case "":
                 break;
             default:
-                return "commands: click NAME, key K, type TEXT, send NAME MESSAGE, wait S";
+                return Commands;
         }
         for (int i = 0; i < frames; i++)
         {
