@@ -29,8 +29,9 @@ namespace UnityEngine.SceneManagement
 
         internal static void Step()
         {
-            if (pending != null) Load(pending);
+            Action build = pending;
             pending = null;
+            if (build != null) Load(build);
             foreach (var load in loads.ToList())
             {
                 load.operation.progress += 0.25f;
