@@ -6,6 +6,7 @@ using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 using Firebase;
+using Firebase.Extensions;
 using Firebase.Unity.Editor;
 using Firebase.Database;
 
@@ -59,7 +60,7 @@ public class HTLeaderBoard : MonoBehaviour
             itemMe.gameObject.SetActive(true);            
         }
 
-        FirebaseDatabase.DefaultInstance.GetReference(DBName).OrderByChild("score").LimitToLast(10).GetValueAsync().ContinueWith(task => {
+        FirebaseDatabase.DefaultInstance.GetReference(DBName).OrderByChild("score").LimitToLast(10).GetValueAsync().ContinueWithOnMainThread(task => {
             if (task.IsFaulted)
             {
             }

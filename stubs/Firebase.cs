@@ -1,4 +1,4 @@
-// Stand-in for Firebase (namespaces Firebase, Firebase.Unity.Editor, Firebase.Database): a small working
+// Stand-in for Firebase (namespaces Firebase, Firebase.Extensions, Firebase.Unity.Editor, Firebase.Database): a small working
 // replacement of the Realtime Database server, in memory for the run.
 using System;
 using System.Collections.Generic;
@@ -12,6 +12,16 @@ namespace Firebase
     {
         public static FirebaseApp DefaultInstance { get; } = new FirebaseApp();
         public string DatabaseUrl { get; internal set; }
+    }
+}
+
+namespace Firebase.Extensions
+{
+    public static class TaskExtension
+    {
+        // The continuation runs on the engine's main thread, in the frame after the task ends.
+        public static Task ContinueWithOnMainThread<T>(this Task<T> task, Action<Task<T>> continuation) =>
+            task.ContinueWith(t => UnityEngine.Engine.posted.Enqueue(() => continuation(t)));
     }
 }
 

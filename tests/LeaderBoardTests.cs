@@ -21,7 +21,7 @@ public class LeaderBoardTests : SceneTest
 
     static Dictionary<string, object> Player(string id) => (Dictionary<string, object>)Players[id];
 
-    // Opens the leaderboard and waits for its first read, which finishes on another thread.
+    // Opens the leaderboard and waits for its first read, which ends in a later frame.
     HTLeaderBoard Open()
     {
         Run("click LeaderBoard");

@@ -37,7 +37,11 @@ public abstract class SceneTest
     // Waits until the console shows the line, as a player waits for the screen.
     protected void WaitFor(string line)
     {
-        for (int i = 0; i < 500 && !console.ToString().Contains(line); i++) Thread.Sleep(10);
+        for (int i = 0; i < 500 && !console.ToString().Contains(line); i++)
+        {
+            Thread.Sleep(10);
+            Run("");
+        }
         Assert.Contains(line, console.ToString());
     }
 }
