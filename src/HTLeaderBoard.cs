@@ -203,7 +203,9 @@ public class HTLeaderBoard : MonoBehaviour
 
         if (playerID.Equals(string.Empty))
         {
+            btnGetNameOk.onClick.RemoveListener(onGetNameOk);
             btnGetNameOk.onClick.AddListener(onGetNameOk);
+            btnGetNameCancel.onClick.RemoveListener(onGetNameCancel);
             btnGetNameCancel.onClick.AddListener(onGetNameCancel);
             GetNamePanel.SetActive(true);
         }

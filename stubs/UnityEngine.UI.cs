@@ -37,6 +37,7 @@ namespace UnityEngine.Events
         List<UnityAction> calls = new List<UnityAction>();
 
         public void AddListener(UnityAction call) => calls.Add(call);
+        public void RemoveListener(UnityAction call) => calls.RemoveAll(c => c == call);
 
         // Calls the listeners in the order added.
         public void Invoke()

@@ -62,11 +62,14 @@ public class LeaderBoardTests : SceneTest
     }
 
     [Fact]
-    public void AnEmptyNameRegistersAsNoName()
+    public void AnEmptyNameRegistersOneNoNameWhileTheBoardChanges()
     {
         Open();
+        Write("TwistBall/p1/score", 11);
+        Write("TwistBall/p2/score", 21);
         Run("click OK");
         Assert.Equal("no name", Player(HTSecuredPlayerPrefs.GetString("PLAYER_ID"))["name"]);
+        Assert.Equal(13, Players.Count);
     }
 
     [Fact]
