@@ -63,6 +63,7 @@ public class HTLeaderBoard : MonoBehaviour
         FirebaseDatabase.DefaultInstance.GetReference(DBName).OrderByChild("score").LimitToLast(10).GetValueAsync().ContinueWithOnMainThread(task => {
             if (task.IsFaulted)
             {
+                Debug.LogError(task.Exception.Message);
             }
             else if (task.IsCompleted)
             {
