@@ -24,7 +24,7 @@ public class ALTPopUpManager : MonoBehaviour
 
     public void createPopUp(string title, string content, UnityAction yesEvent, UnityAction noEvent, UnityAction cancelEvent)
     {
-        GameObject go = Instantiate(altPopup, Vector3.zero, altPopup.transform.rotation) as GameObject;
+        GameObject go = Instantiate(altPopup, Vector3.zero, altPopup.transform.rotation);
         ALTPopUp pop = go.GetComponent<ALTPopUp>();
         pop.createYesNoCancel(title, content, yesEvent, noEvent, cancelEvent);
         go.transform.SetParent(transform, false);
@@ -40,7 +40,7 @@ public class ALTPopUpManager : MonoBehaviour
 
     public void createPopUp(string title, string content, UnityAction yesEvent, UnityAction noEvent)
     {
-        GameObject go = Instantiate(altPopup, Vector3.zero, altPopup.transform.rotation) as GameObject;
+        GameObject go = Instantiate(altPopup, Vector3.zero, altPopup.transform.rotation);
         ALTPopUp pop = go.GetComponent<ALTPopUp>();
         pop.createYesNo(title, content, yesEvent, noEvent);
         go.transform.SetParent(transform, false);
@@ -56,7 +56,7 @@ public class ALTPopUpManager : MonoBehaviour
 
     public void createPopUp(string title, string content, UnityAction okEvent)
     {
-        GameObject go = Instantiate(altPopup, Vector3.zero, altPopup.transform.rotation) as GameObject;
+        GameObject go = Instantiate(altPopup, Vector3.zero, altPopup.transform.rotation);
         ALTPopUp pop = go.GetComponent<ALTPopUp>();
         pop.createOK(title, content, okEvent);
         go.transform.SetParent(transform, false);
