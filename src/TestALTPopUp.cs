@@ -1,5 +1,4 @@
 using UnityEngine;
-using UnityEngine.Events;
 
 public class TestALTPopUp : MonoBehaviour
 {
@@ -14,15 +13,15 @@ public class TestALTPopUp : MonoBehaviour
     {
         if (Input.GetKeyDown(KeyCode.J))
         {
-            ALTPopUpManager.Instance.createPopUp("Hello", "Hello from yes no cancel", new UnityAction(onBtnYes), new UnityAction(onBtnNo),new UnityAction(onBtnsCancel));
+            ALTPopUpManager.Instance.createPopUp("Hello", "Hello from yes no cancel", onBtnYes, onBtnNo, onBtnCancel);
         }
         if (Input.GetKeyDown(KeyCode.K))
         {
-            ALTPopUpManager.Instance.createPopUp("Hello", "Hello from yes no", new UnityAction(onBtnYes), new UnityAction(onBtnNo));
+            ALTPopUpManager.Instance.createPopUp("Hello", "Hello from yes no", onBtnYes, onBtnNo);
         }
         if (Input.GetKeyDown(KeyCode.L))
         {
-            ALTPopUpManager.Instance.createPopUp("Hello", "Hello from Ok", new UnityAction(onBtnOk));
+            ALTPopUpManager.Instance.createPopUp("Hello", "Hello from Ok", onBtnOk);
         }
     }
 
@@ -36,7 +35,7 @@ public class TestALTPopUp : MonoBehaviour
         print("Btn no!");
         ALTPopUpManager.Instance.removePopUp();
     }
-    void onBtnsCancel()
+    void onBtnCancel()
     {
         print("Btn cancel!");
         ALTPopUpManager.Instance.removePopUp();
