@@ -82,11 +82,9 @@ public class HTLeaderBoard : MonoBehaviour
                 foreach(KeyValuePair<string, System.Object> pair in sortedDict)
                 {
                     Dictionary<string, System.Object> detail = pair.Value as Dictionary<string, System.Object>;
-                    System.Object uname = detail["name"];
-                    System.Object uscore = detail["score"];
                     
                     ++i;
-                    leaderItems[i-1].Set(i, (string) uname, (long) uscore);
+                    leaderItems[i-1].Set(i, (string) detail["name"], (long) detail["score"]);
                     leaderItems[i-1].gameObject.SetActive(true);
                 }
                 Debug.Log("A&");
@@ -158,11 +156,9 @@ public class HTLeaderBoard : MonoBehaviour
         {
             Debug.Log(pair.Key);
             Dictionary<string, System.Object> detail = pair.Value as Dictionary<string, System.Object>;
-            System.Object uname = detail["name"];
-            System.Object uscore = detail["score"];
 
             ++i;
-            leaderItems[i - 1].Set(i, (string)uname, (long)uscore);
+            leaderItems[i - 1].Set(i, (string)detail["name"], (long)detail["score"]);
             leaderItems[i - 1].gameObject.SetActive(true);
 
             if (pair.Key.Equals(playerID))
@@ -187,7 +183,7 @@ public class HTLeaderBoard : MonoBehaviour
         DataSnapshot snapshot = args.Snapshot;
         Dictionary<string, System.Object> dict = snapshot.Value as Dictionary<string, System.Object>;
 
-        int height = PlayerPrefs.GetInt("BEST_SCORE");
+        int bestScore = PlayerPrefs.GetInt("BEST_SCORE");
         int rank = 0;
         if (dict != null)
         {
@@ -195,9 +191,8 @@ public class HTLeaderBoard : MonoBehaviour
             {
                 Debug.Log(pair.Key);
                 Dictionary<string, System.Object> detail = pair.Value as Dictionary<string, System.Object>;
-                System.Object uheight = detail["score"];
-                long uval = (long) uheight;
-                if (uval >= height) ++rank;
+                long uscore = (long) detail["score"];
+                if (uscore >= bestScore) ++rank;
             }
         }
         string name = HTSecuredPlayerPrefs.GetString(STR_PLAYER_NAME);
@@ -212,7 +207,7 @@ public class HTLeaderBoard : MonoBehaviour
         }
 
         if (rank > 10) {
-            itemMe.Set(rank, name, height);
+            itemMe.Set(rank, name, bestScore);
             itemMe.gameObject.SetActive(true);
         } else
         {
