@@ -166,7 +166,7 @@ public class HTLeaderBoard : MonoBehaviour
                 leaderItems[i - 1].gameObject.GetComponent<Image>().color = new Color(0f, 1f, 86f/255f, 1f);
             } else
             {
-                leaderItems[i - 1].gameObject.GetComponent<Image>().color = new Color(0f, 0.5019608f, 1f, 1f);
+                leaderItems[i - 1].gameObject.GetComponent<Image>().color = new Color(0f, 128f/255f, 1f, 1f);
             }
         }
         Debug.Log("ok 2");
