@@ -54,9 +54,9 @@ public class MenuManager : SingletonBehaviour<MenuManager> {
         // The save and text updates run whether show is true or false.
         Score.SaveLastScore(m_point);
         int best = Score.LoadBestScore();
-        lastScoreGameOver.text = (m_point).ToString();
-        bestScoreGameOver.text = (best).ToString();
-        collectedGemGameOver.text = (m_Gem).ToString();
+        lastScoreGameOver.text = m_point.ToString();
+        bestScoreGameOver.text = best.ToString();
+        collectedGemGameOver.text = m_Gem.ToString();
 
         GameoverGameObject.SetActive(show);
         if (show) 
@@ -109,7 +109,7 @@ public class MenuManager : SingletonBehaviour<MenuManager> {
         m_point++;
         // Speed grows linearly with score: 5 at 0 points, 6 at 50, 7 at 100.
         GameManager.SharedInstance.setSpeed(5 + (m_point/50f));
-        TextScore.text = (m_point).ToString();
+        TextScore.text = m_point.ToString();
         Debug.Log("Add 1 point");
     }
     public void Add1Gem() {
