@@ -14,7 +14,7 @@ public class gemHover : MonoBehaviour {
 	void Update () {
 		Vector3 v3 = transform.position;
 		// Bobs 0.1 units above and below the start height, one cycle about every 3.14 seconds.
-		v3 = new Vector3(v3.x, startY + Mathf.Sin(Time.time * speed)*(.1f), v3.z);
+		v3 = new Vector3(v3.x, startY + Mathf.Sin(Time.time * speed) * .1f, v3.z);
 		transform.position = v3;
 
 	}
