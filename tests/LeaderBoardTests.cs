@@ -7,7 +7,7 @@ using Xunit;
 
 public class LeaderBoardTests : SceneTest
 {
-    static readonly Color Green = new Color(0f, 1f, 86f / 255f, 1f), Blue = new Color(0f, 0.5019608f, 1f, 1f);
+    static readonly Color Green = new Color(0f, 1f, 86f / 255f, 1f), Blue = new Color(0f, 128f / 255f, 1f, 1f);
 
     // Twelve other players, scoring 10 to 120.
     public LeaderBoardTests()
